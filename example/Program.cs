@@ -42,13 +42,8 @@ public static class Program
         home.AddComponent<HomeAction>();
 
         var audio = new GameObject("AudioManager");
-        SetField(audio.AddComponent<AudioManager>(), "sounds", new[]
-        {
-            new Sound { name = "music", clip = new AudioClip(), volume = 1, loop = true },
-            new Sound { name = "fadeMusic", clip = new AudioClip(), volume = 1, loop = true },
-            new Sound { name = "homeMusic", clip = new AudioClip(), volume = 1, loop = true },
-            new Sound { name = "effect", clip = new AudioClip(), volume = 1 },
-        });
+        Sound Track(string name, bool loop) => new Sound { name = name, clip = new AudioClip(), volume = 1, loop = loop };
+        SetField(audio.AddComponent<AudioManager>(), "sounds", new[] { Track("music", true), Track("fadeMusic", true), Track("homeMusic", true), Track("effect", false) });
         audio.AddComponent<PlayMusic>();
 
         // Six collectables 2.5 units out, leaving the paths straight up and down free.

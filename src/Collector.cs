@@ -23,7 +23,7 @@ public class Collector : MonoBehaviour
                 PlayerLight.changeRate -= 0.02f;
             }
             PlayerLight.IncreaseAngle(increaseAmount);
-            // Subscribes again on every pickup, so StopMovement can be registered more than once.
+            HomeAction.OnHouseEnter -= GetComponent<Movement>().StopMovement;
             HomeAction.OnHouseEnter += GetComponent<Movement>().StopMovement;
         }
     }

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -38,13 +36,13 @@ public class AudioTests
     {
         var manager = Manager(new Sound { name = "music" });
         Engine.Step(1f / 60);
-        var output = new StringWriter();
-        Console.SetOut(output);
+        string output = JobTests.Output(() =>
+        {
+            manager.Play("drums");
+            manager.Pause("drums");
+        });
 
-        manager.Play("drums");
-        manager.Pause("drums");
-
-        Assert.Equal("Sound: drums not found!\nSound: drums not found!\n", output.ToString().Replace("\r", ""));
+        Assert.Equal("Sound: drums not found!\nSound: drums not found!\n", output.Replace("\r", ""));
         Assert.Null(manager.GetAudioSource("drums"));
     }
 

@@ -78,10 +78,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// events stands in for the animator controller: for each trigger, the animation events it
-    /// sends to this GameObject, in order.
-    /// </summary>
+    // events stands in for the animator controller: the animation events each trigger sends, in order.
     public class Animator : Behaviour
     {
         public Dictionary<string, string[]> events = new Dictionary<string, string[]>();
@@ -104,17 +101,14 @@ namespace UnityEngine
         public static void LogWarning(object message) => Console.WriteLine(message);
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute
     {
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute
     {
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class RangeAttribute : Attribute
     {
         public RangeAttribute(float min, float max)

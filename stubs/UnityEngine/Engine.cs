@@ -19,7 +19,6 @@ namespace UnityEngine
             coroutines.Clear();
             touching.Clear();
             Time.time = 0;
-            Time.deltaTime = 0;
         }
 
         public static void Step(float deltaTime)
@@ -40,10 +39,7 @@ namespace UnityEngine
             }
             foreach (var behaviour in Active<MonoBehaviour>())
             {
-                if (behaviour.gameObject.active)
-                {
-                    Call(behaviour, "Update");
-                }
+                Call(behaviour, "Update");
             }
 
             foreach (var body in Active<Rigidbody2D>())
@@ -113,7 +109,10 @@ namespace UnityEngine
 
         internal static void Call(MonoBehaviour behaviour, string method, params object[] arguments)
         {
-            behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, arguments);
+            if (behaviour.gameObject.active)
+            {
+                behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, arguments);
+            }
         }
     }
 
