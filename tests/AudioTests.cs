@@ -17,13 +17,13 @@ public class AudioTests
     [Fact]
     public void AwakeMakesOneSourcePerSoundAndPlayAndPauseTheFirstByName()
     {
-        var clip = new AudioClip();
-        var manager = Manager(new Sound { name = "music", clip = clip, volume = 0.5f, loop = true }, new Sound { name = "music", playOnAwake = true }, new Sound { name = "effect" });
+        var (clip, output) = (new AudioClip(), new UnityEngine.Audio.AudioMixerGroup());
+        var manager = Manager(new Sound { name = "music", clip = clip, volume = 0.5f, loop = true, output = output }, new Sound { name = "music", playOnAwake = true }, new Sound { name = "effect" });
         Engine.Step(1f / 60);
 
         AudioSource music = manager.GetAudioSource("music");
         Assert.Equal(3, manager.GetComponentsInChildren<AudioSource>().Length);
-        Assert.Equal((clip, 0.5f, true, false), (music.clip, music.volume, music.loop, music.playOnAwake));
+        Assert.Equal((clip, 0.5f, true, output, false), (music.clip, music.volume, music.loop, music.outputAudioMixerGroup, music.playOnAwake));
         manager.Play("music");
         Assert.True(music.isPlaying);
         Assert.False(manager.GetComponentsInChildren<AudioSource>()[1].isPlaying);
