@@ -126,7 +126,7 @@ public static class Program
         collider.isTrigger = isTrigger;
     }
 
-    static void SetField(object target, string field, object value)
+    public static void SetField(object target, string field, object value)
     {
         target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
     }

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,7 +9,7 @@ public class AudioTests
     {
         Engine.NewScene();
         var manager = new GameObject("AudioManager").AddComponent<AudioManager>();
-        typeof(AudioManager).GetField("sounds", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, sounds);
+        Program.SetField(manager, "sounds", sounds);
         return manager;
     }
 

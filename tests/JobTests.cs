@@ -94,16 +94,18 @@ public class JobTests
     [Fact]
     public void BonusGrowsFromTheFifthPickupOn()
     {
-        float[] directions = { 0, 45, 135, 180, 225 };
-        foreach (float degrees in directions)
+        void Trip(float degrees)
         {
-            if (degrees == directions[4])
-            {
-                Assert.Equal((12f, -0.1f), (PlayerLight.maxAngle, PlayerLight.changeRate));
-            }
             Walk(1.8f * MathF.Cos(degrees * MathF.PI / 180), 1.8f * MathF.Sin(degrees * MathF.PI / 180), 30);
             Walk(0, 0, 40);
         }
+
+        foreach (float degrees in new[] { 0f, 45, 135, 180 })
+        {
+            Trip(degrees);
+        }
+        Assert.Equal((12f, -0.1f), (PlayerLight.maxAngle, PlayerLight.changeRate));
+        Trip(225);
         Assert.Equal(18f, PlayerLight.maxAngle);
         Assert.Equal(-0.12f, PlayerLight.changeRate, 4);
     }
