@@ -5,7 +5,8 @@ public class PlayerLight : MonoBehaviour
     public static Light ilumination;
     public Light bodyLight;
     /// <summary>
-    /// Negative, so each moving frame shrinks the spot angle; Collector makes it more negative.
+    /// Negative, so moving shrinks the spot angle by this much each 1/60 s; Collector makes it more
+    /// negative.
     /// </summary>
     public static float changeRate = -0.1f;
     private static Rigidbody2D rigid;
@@ -39,11 +40,11 @@ public class PlayerLight : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Shrinks only while moving away from home, once per frame, so the rate depends on frame
-        // rate.
+        // Shrinks only while moving away from home, scaled by deltaTime so the rate does not depend
+        // on frame rate.
         if(Home.isAtHome == false && rigid.velocity !=  Vector2.zero)
         {
-            UpdateAngle(ilumination, changeRate);
+            UpdateAngle(ilumination, changeRate * Time.deltaTime * 60);
             // Example: angle 8 with min 5.4 gives 1 - 2.6/5.4 ≈ 0.52; at 5.4 the volume is 1.
             music.volume = 1 - (ilumination.spotAngle - minAngle)/minAngle;
         }

@@ -12,7 +12,7 @@ public class Sound
     /// <summary>
     /// Copied directly into AudioSource.volume, which Unity limits to 0–1.
     /// </summary>
-    [Range(0f,10f)]
+    [Range(0f,1f)]
     public float volume;
     /// <summary>
     /// Filled in at runtime by AudioManager.Awake.

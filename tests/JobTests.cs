@@ -71,6 +71,8 @@ public class JobTests
         Walk(0, 4.5f, 1);
         Assert.Equal(angle - 0.1f, Angle, 4);
         Assert.Equal(1 - (Angle - 5.4f) / 5.4f, Track("fadeMusic").volume, 4);
+        Engine.Step(1f / 30);
+        Assert.Equal(angle - 0.3f, Angle, 4);
 
         WalkUntil(0, 4.5f, () => !PlayerLight.iluminado);
         Assert.True(Angle <= 5.4f);
