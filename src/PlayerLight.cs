@@ -59,7 +59,7 @@ public class PlayerLight : MonoBehaviour
 
         // At or below the minimum the player goes dark; the angle is not clamped, so it keeps
         // shrinking.
-        if(light.spotAngle <= 5.4)
+        if(light.spotAngle <= minAngle)
         {
             iluminado = false;
         }
