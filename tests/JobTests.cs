@@ -45,7 +45,7 @@ public class JobTests
     static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
 
     [Fact]
-    public void J3_PlayerWalksTowardTheCursorAndStopsWithinATenth()
+    public void PlayerWalksTowardTheCursorAndStopsWithinATenth()
     {
         Walk(0, 2.45f, 5);
         Assert.Equal(new Vector2(0, 5), Movement.rigid.velocity);
@@ -64,7 +64,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_LightShrinksWhileMovingAwayFromHomeUntilDark()
+    public void LightShrinksWhileMovingAwayFromHomeUntilDark()
     {
         WalkUntil(0, 4.5f, () => !Home.isAtHome);
         float angle = Angle;
@@ -83,7 +83,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_LitPlayerCollectsAndTheCollectableFliesHome()
+    public void LitPlayerCollectsAndTheCollectableFliesHome()
     {
         var collectable = GameObject.FindGameObjectsWithTag("Collectable")[0];
         Assert.Contains("Collected", Output(() => Walk(1.8f, 0, 30)));
@@ -113,7 +113,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_CollectablesShowOnlyToALitPlayerWhoAloneCollectsThem()
+    public void CollectablesShowOnlyToALitPlayerWhoAloneCollectsThem()
     {
         Assert.NotNull(GameObject.Find("Glow"));
         WalkUntil(0, 4.5f, () => !PlayerLight.iluminado);
@@ -125,7 +125,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_HomeEntriesAreSilentFirstThenPlainThenUpgrade()
+    public void HomeEntriesAreSilentFirstThenPlainThenUpgrade()
     {
         Assert.True(Home.isAtHome);
         Assert.Equal(1, Track("fadeMusic").volume);
@@ -141,7 +141,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_EnteringHomeAfterAPickupResetsTheLightAndStopsThePlayerAtTheOrigin()
+    public void EnteringHomeAfterAPickupResetsTheLightAndStopsThePlayerAtTheOrigin()
     {
         Walk(1.8f, 0, 30);
         Assert.NotEqual(0, Count("LightPoint"));
@@ -164,7 +164,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_LightPointsAreLeftOneAtATimeAwayFromHomeOnly()
+    public void LightPointsAreLeftOneAtATimeAwayFromHomeOnly()
     {
         Walk(0, 0.9f, 12);
         Assert.Equal(0, Count("LightPoint"));
@@ -181,7 +181,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_TrianglePatrolsBetweenItsTwoPoints()
+    public void TrianglePatrolsBetweenItsTwoPoints()
     {
         var triangle = GameObject.Find("Triangulo").transform;
         Program.Play(false, 29);
@@ -194,7 +194,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_TriangleHitDropsALitPlayerToTheMinimumAndADarkOneNot()
+    public void TriangleHitDropsALitPlayerToTheMinimumAndADarkOneNot()
     {
         WalkUntil(0, -3.6f, () => Angle <= 5.4f);
         Assert.Equal((5.4f, true), (Angle, PlayerLight.iluminado));
